@@ -1,0 +1,1 @@
+<%@ Application Inherits="igGridSample.MvcApplication" Language="C#" %>
