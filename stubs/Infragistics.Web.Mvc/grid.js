@@ -1,6 +1,6 @@
 // Stand-in for the Infragistics client grid widget, which no registry serves: it draws a layout's
-// columns and the rows it loads from the layout's DataSourceUrl, and for each child layout a button
-// a row that draws the child rows under that row. The grid's features stay settings only.
+// columns and the rows it loads from the layout's DataSourceUrl, and on each row a button for each
+// child layout that draws the row's child rows under it. The grid's features stay settings only.
 function igGrid(table, layout, url) {
     var head = table.insertRow();
     layout.Columns.forEach(function (column) {
