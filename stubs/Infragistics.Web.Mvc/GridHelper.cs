@@ -18,15 +18,15 @@ namespace Infragistics.Web.Mvc
 
     public class GridHelper
     {
+        static readonly string Script = new StreamReader(
+            typeof(GridHelper).Assembly.GetManifestResourceStream("Infragistics.Web.Mvc.grid.js")).ReadToEnd();
+
         public MvcHtmlString Grid(GridModel model)
         {
-            string script;
-            using (var reader = new StreamReader(typeof(GridHelper).Assembly.GetManifestResourceStream("Infragistics.Web.Mvc.grid.js")))
-                script = reader.ReadToEnd();
             var serializer = new JavaScriptSerializer();
             return MvcHtmlString.Create(String.Format(
                 "<table id=\"{0}\"></table>\n<script>\n{1}\nigGrid(document.getElementById({2}), {3});\n</script>",
-                HttpUtility.HtmlAttributeEncode(model.ID), script, serializer.Serialize(model.ID), serializer.Serialize(model)));
+                HttpUtility.HtmlAttributeEncode(model.ID), Script, serializer.Serialize(model.ID), serializer.Serialize(model)));
         }
     }
 }
