@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using System.Web;
 using System.Web.Mvc;
@@ -30,6 +31,9 @@ namespace igGridSample.Tests
             Assert.Equal("grid-id-test", model.ID);
             Assert.Equal("/Home/GetParent?ajaxUpdateTarget=test", model.DataSourceUrl);
             Assert.True(model.LoadOnDemand);
+            // GetParent pages but does not filter.
+            Assert.Equal(OpType.Remote, model.Features.OfType<GridPaging>().Single().Type);
+            Assert.Equal(OpType.Local, model.Features.OfType<GridFiltering>().Single().Type);
             Assert.Equal(new[] { "Histories", "Extras" }, model.ColumnLayouts.Select(l => l.Key));
             var histories = model.ColumnLayouts[0];
             Assert.Equal("/Home/GetChildren?ajaxUpdateTarget=History", histories.DataSourceUrl);
@@ -61,13 +65,17 @@ namespace igGridSample.Tests
         }
 
         [Fact]
-        public void ShowEchoesTheIdAndTakesAHundredProducts()
+        public void ShowEchoesTheIdAndPagesTheProductsReleasedBetweenTheDates()
         {
             var model = (Models.ShowModel)new HomeController().Show("7").Data;
             Assert.Equal("7", model.Id);
             Assert.Equal(100, model.Entries.Count());
             Assert.Equal("99", model.Entries.Last().ProductID);
             Assert.Equal(1000, model.TotalRecordsCount);
+            model = (Models.ShowModel)new HomeController().Show("7", 0, 100, DateTime.Now.AddDays(499.5), DateTime.Now.AddDays(509.5)).Data;
+            Assert.Equal("500", model.Entries.First().ProductID);
+            Assert.Equal("509", model.Entries.Last().ProductID);
+            Assert.Equal(10, model.TotalRecordsCount);
         }
 
         class Request : HttpRequestBase

@@ -38,7 +38,7 @@ namespace igGridSample.Controllers
 
             gridModel.Features.Add(new GridFiltering
             {
-                Type = OpType.Remote,
+                Type = OpType.Local,
                 Inherit = false,
             });
             gridModel.Features.Add(new GridSorting()
@@ -46,11 +46,10 @@ namespace igGridSample.Controllers
                 Type = OpType.Local,
                 Inherit = false,
             });;
-            // Keep PageSize equal to GetParent's default pageSize of 10 so a request without
-            // paging arguments returns one grid page.
+            // GetParent pages the products: the grid asks it for each page with page and pageSize.
             gridModel.Features.Add(new GridPaging
             {
-                Type = OpType.Local,
+                Type = OpType.Remote,
                 Inherit = false,
                 PageSize = 10,
             });
@@ -280,10 +279,11 @@ namespace igGridSample.Controllers
         {
             var model = new ShowModel();
             model.Id = id;
-            model.TotalRecordsCount = myList.Count;
+            var released = myList.Where(p => (minDate == null || p.ReleaseDate >= minDate) && (maxDate == null || p.ReleaseDate <= maxDate)).ToList();
+            model.TotalRecordsCount = released.Count;
 
             // Paging works like GetParent, but with a default page size of 100.
-            model.Entries = myList.Skip(pageSize * page).Take(pageSize).ToArray();
+            model.Entries = released.Skip(pageSize * page).Take(pageSize).ToArray();
             return Json(model, JsonRequestBehavior.AllowGet);
         }
     }
