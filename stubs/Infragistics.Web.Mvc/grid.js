@@ -33,11 +33,12 @@ function igGrid(table, layout, url, page) {
         if (paging) {
             var pager = table.insertRow().insertCell();
             pager.colSpan = layout.Columns.length + layout.ColumnLayouts.length;
-            pager.textContent = "Page " + (page + 1) + " of " + Math.ceil(answer.total / paging.PageSize) + " ";
+            var pages = Math.ceil(answer.total / paging.PageSize);
+            pager.textContent = "Page " + (page + 1) + " of " + pages + " ";
             [["Previous", page - 1], ["Next", page + 1]].forEach(function (turn) {
                 var button = pager.appendChild(document.createElement("button"));
                 button.textContent = turn[0];
-                button.disabled = turn[1] < 0 || turn[1] * paging.PageSize >= answer.total;
+                button.disabled = turn[1] < 0 || turn[1] >= pages;
                 button.onclick = function () { igGrid(table, layout, url, turn[1]); };
             });
         }
