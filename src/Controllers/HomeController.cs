@@ -45,7 +45,7 @@ namespace igGridSample.Controllers
             {
                 Type = OpType.Local,
                 Inherit = false,
-            });;
+            });
             // GetParent pages the products: the grid asks it for each page with page and pageSize.
             gridModel.Features.Add(new GridPaging
             {
